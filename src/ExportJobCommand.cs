@@ -100,14 +100,14 @@ namespace MEPFabricationOpenJob
 
                 if (memberIds.Count > 0)
                 {
-                  // A part both selected and inside a selected group is added twice, so it is
-                  // counted twice in the message.
                   jobParts.AddRange( memberIds );
                 }
               }
             }
           }
 
+          // A part both selected and inside a selected group is exported and counted once.
+          jobParts = jobParts.Distinct().ToList();
           fabPartCount = jobParts.Count;
 
           if (fabPartCount > 0)
