@@ -1,5 +1,4 @@
-// Does the host's part, which the host stand-in in stubs/ does not: builds a document and its
-// selection, then runs a command of the add-in by the class name that a ribbon button registers.
+// Does the host's part: builds a document and its selection, then runs a command of the add-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,10 +9,7 @@ namespace Example
 {
   public static class Program
   {
-    /// <summary>
-    /// Creates the command from the add-in assembly by its full class name, as the host does when
-    /// a ribbon button is clicked, and runs it on the document.
-    /// </summary>
+    /// <summary>Creates the command by the class name a ribbon button registers, as the host does.</summary>
     public static Result Run( string className, UIDocument uiDoc )
     {
       var command = (IExternalCommand)Activator.CreateInstance(
@@ -23,10 +19,6 @@ namespace Example
         ref message, new ElementSet() );
     }
 
-    /// <summary>
-    /// Arguments: the command's class name, then what to add selected: part, group (holding two
-    /// parts) or other (an element of another kind).
-    /// </summary>
     [STAThread]
     static void Main( string[] args )
     {
@@ -42,7 +34,7 @@ namespace Example
         if (kind == "part")
           selected.Add( doc.Add( new FabricationPart() ) );
         else if (kind == "group")
-          selected.Add( doc.Add( new Group( new[] { doc.Add( new FabricationPart() ), doc.Add( new FabricationPart() ) } ) ) );
+          selected.Add( doc.Add( new Group( doc.Add( new FabricationPart() ), doc.Add( new FabricationPart() ) ) ) );
         else if (kind == "other")
           selected.Add( doc.Add( new Element() ) );
       }

@@ -8,11 +8,10 @@ namespace Autodesk.Revit.DB
 {
   public class ElementId
   {
-    public ElementId( int integerValue ) { IntegerValue = integerValue; }
+    public ElementId( int integerValue ) => IntegerValue = integerValue;
     public int IntegerValue { get; }
-    public override bool Equals( object obj ) { return (obj as ElementId)?.IntegerValue == IntegerValue; }
-    public override int GetHashCode() { return IntegerValue; }
-    public override string ToString() { return IntegerValue.ToString(); }
+    public override bool Equals( object obj ) => (obj as ElementId)?.IntegerValue == IntegerValue;
+    public override int GetHashCode() => IntegerValue;
   }
 
   /// <summary>An element of a kind the add-in does not handle.</summary>
@@ -25,9 +24,9 @@ namespace Autodesk.Revit.DB
 
   public class Group : Element
   {
-    readonly List<ElementId> memberIds;
-    public Group( IEnumerable<ElementId> memberIds ) { this.memberIds = memberIds.ToList(); }
-    public ICollection<ElementId> GetMemberIds() { return new List<ElementId>( memberIds ); }
+    readonly ElementId[] memberIds;
+    public Group( params ElementId[] memberIds ) => this.memberIds = memberIds;
+    public ICollection<ElementId> GetMemberIds() => new List<ElementId>( memberIds );
   }
 
   public class ElementSet { }
@@ -36,9 +35,9 @@ namespace Autodesk.Revit.DB
   {
     readonly Dictionary<ElementId, Element> elements = new Dictionary<ElementId, Element>();
 
-    public Document( string title ) { Title = title; }
+    public Document( string title ) => Title = title;
     public string Title { get; }
-    public IEnumerable<Element> Elements { get { return elements.Values; } }
+    public IEnumerable<Element> Elements => elements.Values;
 
     /// <summary>Gives the element the next free id and holds it.</summary>
     public ElementId Add( Element element )
@@ -74,7 +73,7 @@ namespace Autodesk.Revit.DB.Fabrication
     public static bool CreateFabricationJob( Document document, ICollection<ElementId> partIds, string fileName )
     {
       var lines = partIds.Where( id => document.GetElement( id ) is FabricationPart )
-        .Select( id => PartLine + id ).ToList();
+        .Select( id => PartLine + id.IntegerValue ).ToList();
       if (lines.Count == 0)
         return false;
       File.WriteAllLines( fileName, lines );

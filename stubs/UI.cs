@@ -1,5 +1,4 @@
-// Stand-in for the host's API (Autodesk.Revit.Attributes, .Exceptions and .UI): a plain
-// replacement that lets the add-in run outside the host. The host itself is not rebuilt.
+// Stand-in for the host's API (Autodesk.Revit.Attributes, .Exceptions, .UI), not the host.
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;

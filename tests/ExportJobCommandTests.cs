@@ -9,26 +9,16 @@ namespace MEPFabricationOpenJob.Tests
   {
     const string Export = "MEPFabricationOpenJob.ExportJobCommand";
 
-    static UIDocument Selecting( Document doc, params ElementId[] ids )
-    {
-      var uiDoc = new UIDocument( doc );
-      uiDoc.Selection.SetElementIds( ids );
-      return uiDoc;
-    }
-
     [Fact]
     public void ExportsEachSelectedPartOnceToAMajFile()
     {
       var doc = new Document( "Model.rvt" );
       ElementId inGroupAndSelected = doc.Add( new FabricationPart() );
-      ElementId group = doc.Add( new Group( new[] { inGroupAndSelected, doc.Add( new FabricationPart() ) } ) );
-      string folder = Host.NewFolder();
+      ElementId group = doc.Add( new Group( inGroupAndSelected, doc.Add( new FabricationPart() ) ) );
+      string folder = Host.NewFolder(), output;
 
-      string output;
-      Result result = Host.Run( Export, Selecting( doc, doc.Add( new FabricationPart() ), doc.Add( new FabricationPart() ),
-        group, inGroupAndSelected, doc.Add( new Element() ) ), Path.Combine( folder, "job.txt" ), out output );
-
-      Assert.Equal( Result.Succeeded, result );
+      Assert.Equal( Result.Succeeded, Host.Run( Export, doc, Path.Combine( folder, "job.txt" ), out output,
+        doc.Add( new FabricationPart() ), doc.Add( new FabricationPart() ), group, inGroupAndSelected, doc.Add( new Element() ) ) );
       Assert.Equal( "Export Succeeded: 4 fabrication parts exported.", output );
       Assert.Equal( 4, File.ReadAllLines( Path.Combine( folder, "job.MAJ" ) ).Length );
     }
@@ -38,13 +28,13 @@ namespace MEPFabricationOpenJob.Tests
     {
       var doc = new Document( "Model.rvt" );
       string output;
-      foreach (UIDocument uiDoc in new[] { Selecting( doc ), Selecting( doc, doc.Add( new Element() ) ) })
+      foreach (ElementId[] selected in new[] { new ElementId[0], new[] { doc.Add( new Element() ) } })
       {
-        Assert.Equal( Result.Failed, Host.Run( Export, uiDoc, null, out output ) );
+        Assert.Equal( Result.Failed, Host.Run( Export, doc, null, out output, selected ) );
         Assert.Equal( "Export Failed: Select the fabrication parts you want to export.", output );
       }
 
-      Assert.Equal( Result.Cancelled, Host.Run( Export, Selecting( doc, doc.Add( new FabricationPart() ) ), null, out output ) );
+      Assert.Equal( Result.Cancelled, Host.Run( Export, doc, null, out output, doc.Add( new FabricationPart() ) ) );
       Assert.Equal( "", output );
     }
   }

@@ -2,10 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
 
-// The commands' file dialogs and the captured standard output are shared by the whole process.
+// The file dialogs and the captured standard output are the whole process's.
 [assembly: CollectionBehavior( DisableTestParallelization = true )]
 
 namespace MEPFabricationOpenJob.Tests
@@ -13,11 +14,8 @@ namespace MEPFabricationOpenJob.Tests
   /// <summary>Runs a command as the host does, answering its file dialog as a user would.</summary>
   static class Host
   {
-    /// <summary>
-    /// Types fileName into the dialog and accepts it, or cancels it when fileName is null.
-    /// Returns the command's result; output is what its task dialog showed.
-    /// </summary>
-    public static Result Run( string className, UIDocument uiDoc, string fileName, out string output )
+    /// <summary>Types fileName into the dialog and accepts it, or cancels when it is null.</summary>
+    public static Result Run( string className, Document doc, string fileName, out string taskDialog, params ElementId[] selected )
     {
       var timer = new Timer { Interval = 100 };
       timer.Tick += ( sender, e ) =>
@@ -30,6 +28,8 @@ namespace MEPFabricationOpenJob.Tests
           dialog.Controls.OfType<ComboBox>().First( box => box.DropDownStyle == ComboBoxStyle.DropDown ).Text = fileName;
         ((Button)(fileName == null ? dialog.CancelButton : dialog.AcceptButton)).PerformClick();
       };
+      var uiDoc = new UIDocument( doc );
+      uiDoc.Selection.SetElementIds( selected );
       var stdout = Console.Out;
       var writer = new StringWriter();
       Console.SetOut( writer );
@@ -42,13 +42,10 @@ namespace MEPFabricationOpenJob.Tests
       {
         timer.Dispose();
         Console.SetOut( stdout );
-        output = writer.ToString().Trim();
+        taskDialog = writer.ToString().Trim();
       }
     }
 
-    public static string NewFolder()
-    {
-      return Directory.CreateDirectory( Path.Combine( Path.GetTempPath(), Path.GetRandomFileName() ) ).FullName;
-    }
+    public static string NewFolder() => Directory.CreateDirectory( Path.Combine( Path.GetTempPath(), Path.GetRandomFileName() ) ).FullName;
   }
 }
