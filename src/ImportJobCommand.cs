@@ -51,7 +51,7 @@ namespace MEPFabricationOpenJob
         Title = Properties.Resources.ImportMAJCaption
       };
 
-      // Owned by the main window as in the export.
+      // Owned by the host window so the dialog stays in front.
       if (openDialog.ShowDialog(
         Control.FromHandle(
         Diagnostics.Process.GetCurrentProcess().MainWindowHandle ) )
