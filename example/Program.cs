@@ -9,9 +9,14 @@ namespace Example
 {
   public static class Program
   {
-    /// <summary>Creates the command by the class name a ribbon button registers, as the host does.</summary>
-    public static Result Run( string className, UIDocument uiDoc )
+    /// <summary>
+    /// Selects the elements and creates the command by the class name a ribbon button registers,
+    /// as the host does.
+    /// </summary>
+    public static Result Run( string className, Document doc, ICollection<ElementId> selected )
     {
+      var uiDoc = new UIDocument( doc );
+      uiDoc.Selection.SetElementIds( selected );
       var command = (IExternalCommand)Activator.CreateInstance(
         typeof( MEPFabricationOpenJob.Application ).Assembly.GetType( className, true ) );
       string message = null;
@@ -38,9 +43,7 @@ namespace Example
         else if (kind == "other")
           selected.Add( doc.Add( new Element() ) );
       }
-      var uiDoc = new UIDocument( doc );
-      uiDoc.Selection.SetElementIds( selected );
-      Result result = Run( args[0], uiDoc );
+      Result result = Run( args[0], doc, selected );
       Console.WriteLine( "{0}: {1} holds {2} fabrication part(s).",
         result, doc.Title, doc.Elements.OfType<FabricationPart>().Count() );
     }

@@ -28,15 +28,13 @@ namespace MEPFabricationOpenJob.Tests
           dialog.Controls.OfType<ComboBox>().First( box => box.DropDownStyle == ComboBoxStyle.DropDown ).Text = fileName;
         ((Button)(fileName == null ? dialog.CancelButton : dialog.AcceptButton)).PerformClick();
       };
-      var uiDoc = new UIDocument( doc );
-      uiDoc.Selection.SetElementIds( selected );
       var stdout = Console.Out;
       var writer = new StringWriter();
       Console.SetOut( writer );
       timer.Start();
       try
       {
-        return Example.Program.Run( className, uiDoc );
+        return Example.Program.Run( className, doc, selected );
       }
       finally
       {
