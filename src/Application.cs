@@ -5,11 +5,11 @@ using System.IO;
 using MEPFabricationOpenJob.Properties;
 namespace MEPFabricationOpenJob
 {
-    [Transaction(TransactionMode.Manual)]
-    [Regeneration(RegenerationOption.Manual)]
     /// <summary>
     /// Implements the Revit IExternalApplication interface
     /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
     public class Application : IExternalApplication
     {
         /// <summary>
