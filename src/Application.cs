@@ -91,11 +91,11 @@ namespace MEPFabricationOpenJob
             pushButtonExport.SetContextualHelp(chExport);
         }
 
-        private BitmapSource getBitmapSource(string filePath)
+        private BitmapSource getBitmapSource(string resourceName)
         {
             // The name must match the embedded resource name in full, default namespace plus
             // folder plus file. On a mismatch the stream is null and the button gets no image.
-            var stream = GetType().Assembly.GetManifestResourceStream(filePath);
+            var stream = GetType().Assembly.GetManifestResourceStream(resourceName);
             // Only the first frame of the decoded image is used. With BitmapCacheOption.None the
             // frame may read from the stream later, so the stream is left open here.
             return stream != null ? BitmapDecoder.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.None).Frames[0] : null;
