@@ -56,8 +56,7 @@ namespace MEPFabricationOpenJob
 
             // The help topic id is looked up in a compiled help file. This one covers the
             // pull-down as a whole, and each push button below sets its own.
-            var ch = new ContextualHelp(ContextualHelpType.ChmFile, "HID_IMPORT_EXPORT_FAB_MAJ");
-            pulldownButtonData.SetContextualHelp(ch);
+            pulldownButtonData.SetContextualHelp(new ContextualHelp(ContextualHelpType.ChmFile, "HID_IMPORT_EXPORT_FAB_MAJ"));
 
             // add Pulldown Button
             var pulldownButton = ribbonPanel.AddItem(pulldownButtonData) as PulldownButton;
@@ -72,8 +71,7 @@ namespace MEPFabricationOpenJob
             pushButtonImport.LargeImage = imgMAJImport;
             pushButtonImport.Enabled = true;
 
-            var chImport = new ContextualHelp(ContextualHelpType.ChmFile, "HID_IMPORT_FAB_MAJ");
-            pushButtonImport.SetContextualHelp(chImport);
+            pushButtonImport.SetContextualHelp(new ContextualHelp(ContextualHelpType.ChmFile, "HID_IMPORT_FAB_MAJ"));
 
             // Add line separators between push buttons
             pulldownButton.AddSeparator();
@@ -87,8 +85,7 @@ namespace MEPFabricationOpenJob
             pushButtonExport.LargeImage = imgMAJExport;
             pushButtonExport.Enabled = true;
 
-            var chExport = new ContextualHelp(ContextualHelpType.ChmFile, "HID_EXPORT_FAB_MAJ");
-            pushButtonExport.SetContextualHelp(chExport);
+            pushButtonExport.SetContextualHelp(new ContextualHelp(ContextualHelpType.ChmFile, "HID_EXPORT_FAB_MAJ"));
         }
 
         private BitmapSource getBitmapSource(string resourceName)
