@@ -70,18 +70,15 @@ namespace MEPFabricationOpenJob
         // Get fabrication parts from the selection...
         if (uiDoc.Selection.GetElementIds().Count > 0)
         {
-          List<ElementId> jobParts = new List<ElementId>();
-          List<ElementId> selectedGroups = new List<ElementId>();
-
           // Exact type match, not "is", so only FabricationPart itself is picked up and never a
           // derived type.
-          jobParts = (from elemId in uiDoc.Selection.GetElementIds()
-                      where doc.GetElement( elemId ).GetType() == typeof( FabricationPart )
-                      select elemId).ToList();
+          List<ElementId> jobParts = (from elemId in uiDoc.Selection.GetElementIds()
+                                      where doc.GetElement( elemId ).GetType() == typeof( FabricationPart )
+                                      select elemId).ToList();
 
-          selectedGroups = (from elemId in uiDoc.Selection.GetElementIds()
-                            where doc.GetElement( elemId ).GetType() == typeof( Group )
-                            select elemId).ToList();
+          List<ElementId> selectedGroups = (from elemId in uiDoc.Selection.GetElementIds()
+                                            where doc.GetElement( elemId ).GetType() == typeof( Group )
+                                            select elemId).ToList();
 
           if (selectedGroups.Count > 0)
           {
@@ -90,13 +87,11 @@ namespace MEPFabricationOpenJob
               Group group = doc.GetElement( groupId ) as Group;
               if (group != null)
               {
-                List<ElementId> memberIds = new List<ElementId>();
-
                 // Only direct members are scanned; a fabrication part inside a nested group is not
                 // collected.
-                memberIds = (from elemId in @group.GetMemberIds()
-                             where doc.GetElement( elemId ).GetType() == typeof( FabricationPart )
-                             select elemId).ToList();
+                List<ElementId> memberIds = (from elemId in @group.GetMemberIds()
+                                             where doc.GetElement( elemId ).GetType() == typeof( FabricationPart )
+                                             select elemId).ToList();
 
                 if (memberIds.Count > 0)
                 {
