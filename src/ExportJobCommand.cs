@@ -148,8 +148,7 @@ namespace MEPFabricationOpenJob
               }
               else
               {
-                resultMsg = string.Format(
-                  "Fabrication part export failed." );
+                resultMsg = "Fabrication part export failed.";
               }
             }
             else
